@@ -10,6 +10,7 @@ namespace ansitoutf8core
         static List<string> strs = new List<string>();
         static void Main(string[] args)
         {
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
             try
             {
                 DirectoryInfo dir = new DirectoryInfo(@"C:\ProgramData\Autodesk\Revit\Addins");
