@@ -57,13 +57,14 @@ namespace ansitoutf8core
         /// </summary>
         static void WriterFile(string tmpPath)
         {
-            StreamReader sr = new StreamReader(tmpPath, Encoding.GetEncoding("gb2312"));
+            using StreamReader sr = new StreamReader(tmpPath, Encoding.GetEncoding("gb2312"));
             string tmpStr = sr.ReadToEnd();
             sr.Close();
+            if (tmpStr.IndexOf('\0') >= 0) return; // a NUL marks a binary file (a library, say): leave it as it is
             // The reader must be closed before the same file is reopened for writing.
-            FileStream fileStreamWrite = new FileStream(tmpPath, FileMode.OpenOrCreate, FileAccess.Write);
+            using FileStream fileStreamWrite = new FileStream(tmpPath, FileMode.Create, FileAccess.Write);
             // Encoding.UTF8 writes a byte order mark at the start of the file.
-            StreamWriter sw = new StreamWriter(fileStreamWrite, Encoding.UTF8);
+            using StreamWriter sw = new StreamWriter(fileStreamWrite, Encoding.UTF8);
             sw.Write(tmpStr);
             sw.Close();
         }
